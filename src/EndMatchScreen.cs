@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Audio;
 using Microsoft.Xna.Framework.Content;
-using Microsoft.Xna.Framework.GamerServices;
 using Microsoft.Xna.Framework.Graphics;
 using Microsoft.Xna.Framework.Input;
 using Microsoft.Xna.Framework.Media;
@@ -99,7 +98,7 @@ namespace CyteRix
             // each in the table.
             for ( int p = 0; p < m_Players.Count; p++ )
             {
-                if ( m_Players[p].Type == TYPE.PLAYER )
+                if ( m_Players[p].Type == Player.TYPE.PLAYER )
                 {
                     m_Entries.Add( new EndMatchTableEntry( new Vector2( 16.0f, m_PlayerNameBox.CenterY - m_PlayerNameBox.Height - 6.0f * p ), m_Players[p], "Player " + ( p + 1 ) ) );
                 }

@@ -46,8 +46,13 @@ namespace CyteRix
         public override void Remove()
         {
             m_Target.PlayerModel.Tint = m_OriginalColor;
-            m_Target.Acceleration *= 2;
-            m_Target.MaxSpeed *= 2;
+            // Only a slow that Update applied is undone; a debuff removed before its first Update
+            // leaves the speed as it is.
+            if (m_HasApplied)
+            {
+                m_Target.Acceleration *= 2;
+                m_Target.MaxSpeed *= 2;
+            }
             m_IsDone = true;
         }
 

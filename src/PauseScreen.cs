@@ -6,7 +6,7 @@ using XNACS1Lib;
 namespace CyteRix
 {
     /// <summary>
-    /// A pause overlay that slides down from above the screen, shows a score row for each SAVED
+    /// A pause overlay that slides down from above the screen, shows a score row for each
     /// player, then lets the player choose Continue or Quit.
     /// </summary>
     public class PauseScreen : Screen
@@ -101,7 +101,7 @@ namespace CyteRix
             // Create table for players ( if they are players, aka not empty slots )
             for (int i = 0; i < m_Players.Count; i++)
             {
-                if (m_Players[i].Type == Player.PlayerType.SAVED)
+                if (m_Players[i].Type == Player.TYPE.PLAYER)
                 {
                     // A row for player i is placed 6 units lower for each i, so skipped slots
                     // leave gaps in the table. Labels count from 1.

@@ -124,7 +124,7 @@ namespace CyteRix
         /// </summary>
         public void Collide(Player target)
         {                         
-            if(m_Model.Collided(target.PlayerModel) && (target.Alive && target.Type == Player.TYPE.HUMAN))
+            if(m_Model.Collided(target.PlayerModel) && (target.Alive && target.Type == Player.TYPE.PLAYER))
             {
                 float volume = 0.3f; // 30% Volume
                 // The seven cases below cover 0 to 6. If RandomInt excludes its upper bound, the
