@@ -1,0 +1,86 @@
+using System;
+using System.Reflection;
+using Microsoft.Xna.Framework;
+using Microsoft.Xna.Framework.Input;
+using XNACS1Lib;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace CyteRix.Tests
+{
+    /// <summary>
+    /// Runs the program's own GameController one update at a time, with the pads set through the
+    /// gamepad stand-in.
+    /// </summary>
+    public sealed class GameDriver : IDisposable
+    {
+        public readonly GameController Game = new GameController();
+
+        public GameDriver()
+        {
+            Game.IsFixedTimeStep = false;
+            Game.InactiveSleepTime = TimeSpan.Zero;
+        }
+
+        /// <summary>
+        /// Draws only when asked: the software renderer here is slow, and the tests read state.
+        /// </summary>
+        public void Step(int frames = 1, bool draw = false)
+        {
+            for (int i = 0; i < frames; i++)
+            {
+                if (!draw)
+                {
+                    Game.SuppressDraw();
+                }
+                Game.RunOneFrame();
+            }
+        }
+
+        public GameController.SCREEN Scene
+        {
+            get { return Get<GameController.SCREEN>(Game, "m_CurrentScene"); }
+        }
+
+        public static T Get<T>(object owner, string field)
+        {
+            return (T)owner.GetType().GetField(field, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(owner);
+        }
+
+        public void Pad(PlayerIndex index, Buttons buttons = 0, Vector2 left = default, Vector2 right = default)
+        {
+            float leftTrigger = (buttons & Buttons.LeftTrigger) != 0 ? 1 : 0;
+            float rightTrigger = (buttons & Buttons.RightTrigger) != 0 ? 1 : 0;
+            VirtualGamePads.SetState(index, new GamePadState(left, right, leftTrigger, rightTrigger, buttons));
+        }
+
+        /// <summary>
+        /// Holds the buttons on pad One for one update, then lets go for one.
+        /// </summary>
+        public void Press(Buttons buttons, PlayerIndex index = PlayerIndex.One)
+        {
+            Pad(index, buttons);
+            Step();
+            Pad(index);
+            Step();
+        }
+
+        /// <summary>
+        /// Steps until the condition holds, failing after the given number of updates.
+        /// </summary>
+        public void StepUntil(Func<bool> condition, int limit = 2000)
+        {
+            for (int i = 0; i < limit && !condition(); i++)
+            {
+                Step();
+            }
+            Assert.True(condition());
+        }
+
+        public void Dispose()
+        {
+            Game.Dispose();
+        }
+    }
+}
