@@ -70,7 +70,7 @@ namespace XNACS1Lib
             {
                 Axis(state.ThumbSticks.Left.X), Axis(-state.ThumbSticks.Left.Y),
                 Axis(state.ThumbSticks.Right.X), Axis(-state.ThumbSticks.Right.Y),
-                Axis(state.Triggers.Left), Axis(state.Triggers.Right)
+                Trigger(state.Triggers.Left), Trigger(state.Triggers.Right)
             };
             for (int i = 0; i < axes.Length; i++)
             {
@@ -86,6 +86,14 @@ namespace XNACS1Lib
         static short Axis(float value)
         {
             return (short)Math.Round(MathHelper.Clamp(value, -1, 1) * 32767);
+        }
+
+        /// <summary>
+        /// SDL reads a virtual controller's trigger over the axis' whole range: released is -32768.
+        /// </summary>
+        static short Trigger(float value)
+        {
+            return (short)Math.Round(-32768 + MathHelper.Clamp(value, 0, 1) * 65535);
         }
 
         /// <summary>
