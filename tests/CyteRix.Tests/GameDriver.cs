@@ -67,6 +67,50 @@ namespace CyteRix.Tests
         }
 
         /// <summary>
+        /// Holds the left stick on a pad for the given updates, then lets go.
+        /// </summary>
+        public void Stick(Vector2 left, int frames, PlayerIndex index = PlayerIndex.One)
+        {
+            Pad(index, 0, left);
+            Step(frames);
+            Pad(index);
+        }
+
+        /// <summary>
+        /// From the start of the program to the main menu, ready for a choice.
+        /// </summary>
+        public void ToMainMenu()
+        {
+            Step();
+            Press(Buttons.Start);
+            Step(80);
+        }
+
+        /// <summary>
+        /// Main menu item 0, 1 or 2 (2, 3 or 4 players), then waits for setup to slide in.
+        /// </summary>
+        public void ToSetup(int item = 0)
+        {
+            ToMainMenu();
+            Stick(new Vector2(1, 0), 5 * item);
+            Press(Buttons.A);
+            Step(20);
+        }
+
+        /// <summary>
+        /// Setup with a confirmed 60 second TIME match, then on to character select.
+        /// </summary>
+        public void ToCharacterSelect(int item = 0)
+        {
+            ToSetup(item);
+            Stick(new Vector2(0, -1), 13);
+            Press(Buttons.A);
+            Press(Buttons.A);
+            Press(Buttons.Start);
+            Step(25);
+        }
+
+        /// <summary>
         /// Steps until the condition holds, failing after the given number of updates.
         /// </summary>
         public void StepUntil(Func<bool> condition, int limit = 2000)
