@@ -22,7 +22,7 @@ namespace XNACS1Lib
         static FontSystem s_Fonts;
 
         /// <summary>
-        /// Textures belong to one device; a new device (a new game) starts a new cache.
+        /// Textures and glyphs belong to one device; a new device (a new game) starts new caches.
         /// </summary>
         static void UseDevice(GraphicsDevice device)
         {
@@ -32,6 +32,7 @@ namespace XNACS1Lib
                 s_Textures.Clear();
                 s_White = null;
                 s_Disk = null;
+                s_Fonts = null;
             }
         }
 
@@ -106,6 +107,7 @@ namespace XNACS1Lib
         /// </summary>
         public static void DrawLabel(SpriteBatch batch, string text, Rectangle box, Color color)
         {
+            UseDevice(batch.GraphicsDevice);
             if (s_Fonts == null)
             {
                 s_Fonts = new FontSystem();

@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Reflection;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Input;
@@ -19,6 +20,8 @@ namespace CyteRix.Tests
 
         public GameDriver()
         {
+            // The same random draws on every run.
+            typeof(XNACS1Base).GetField("s_Random", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, new Random(1));
             Game.IsFixedTimeStep = false;
             Game.InactiveSleepTime = TimeSpan.Zero;
         }
@@ -108,6 +111,35 @@ namespace CyteRix.Tests
             Press(Buttons.A);
             Press(Buttons.Start);
             Step(25);
+        }
+
+        /// <summary>
+        /// From the start to the first update of a match: a 60 second TIME match, or with
+        /// <paramref name="score"/> a SCORE match to 1; every player on its default character.
+        /// </summary>
+        public TWT_Game ToMatch(int item = 0, bool score = false)
+        {
+            ToSetup(item);
+            Stick(new Vector2(0, -1), score ? 30 : 13);
+            Press(Buttons.A);
+            Press(Buttons.A);
+            Press(Buttons.Start);
+            Step(25);
+            for (int i = 0; i < item + 2; i++)
+            {
+                Press(Buttons.A, (PlayerIndex)i);
+            }
+            Press(Buttons.Start);
+            Assert.Equal(GameController.SCREEN.GAME, Scene);
+            return Get<TWT_Game>(Game, "m_Game");
+        }
+
+        /// <summary>
+        /// The 2D shapes in the order they are drawn.
+        /// </summary>
+        public static List<XNACS1Primitive> Shapes
+        {
+            get { return (List<XNACS1Primitive>)typeof(XNACS1Primitive).GetField("s_DrawSet", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null); }
         }
 
         /// <summary>
