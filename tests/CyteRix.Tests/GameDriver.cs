@@ -95,6 +95,11 @@ namespace CyteRix.Tests
         public void ToSetup(int item = 0)
         {
             ToMainMenu();
+            SetupFromMainMenu(item);
+        }
+
+        public void SetupFromMainMenu(int item = 0)
+        {
             Stick(new Vector2(1, 0), 5 * item);
             Press(Buttons.A);
             Step(20);
@@ -106,11 +111,33 @@ namespace CyteRix.Tests
         public void ToCharacterSelect(int item = 0)
         {
             ToSetup(item);
-            Stick(new Vector2(0, -1), 13);
+            CharacterSelectFromSetup();
+        }
+
+        /// <summary>
+        /// Confirms a 60 second TIME match, or with <paramref name="score"/> a SCORE match to 1.
+        /// </summary>
+        public void CharacterSelectFromSetup(bool score = false)
+        {
+            Stick(new Vector2(0, -1), score ? 30 : 13);
             Press(Buttons.A);
             Press(Buttons.A);
             Press(Buttons.Start);
             Step(25);
+        }
+
+        /// <summary>
+        /// Every player locks its default character and the match runs its first update.
+        /// </summary>
+        public TWT_Game MatchFromCharacterSelect()
+        {
+            for (int i = 0; i < Game.NumPlayers; i++)
+            {
+                Press(Buttons.A, (PlayerIndex)i);
+            }
+            Press(Buttons.Start);
+            Assert.Equal(GameController.SCREEN.GAME, Scene);
+            return Get<TWT_Game>(Game, "m_Game");
         }
 
         /// <summary>
@@ -120,18 +147,8 @@ namespace CyteRix.Tests
         public TWT_Game ToMatch(int item = 0, bool score = false)
         {
             ToSetup(item);
-            Stick(new Vector2(0, -1), score ? 30 : 13);
-            Press(Buttons.A);
-            Press(Buttons.A);
-            Press(Buttons.Start);
-            Step(25);
-            for (int i = 0; i < item + 2; i++)
-            {
-                Press(Buttons.A, (PlayerIndex)i);
-            }
-            Press(Buttons.Start);
-            Assert.Equal(GameController.SCREEN.GAME, Scene);
-            return Get<TWT_Game>(Game, "m_Game");
+            CharacterSelectFromSetup(score);
+            return MatchFromCharacterSelect();
         }
 
         /// <summary>
