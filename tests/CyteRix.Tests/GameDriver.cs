@@ -152,6 +152,28 @@ namespace CyteRix.Tests
         }
 
         /// <summary>
+        /// Puts the player at rest at a place; with no right stick it looks along +Z.
+        /// </summary>
+        public static void Place(Player player, Vector3 position)
+        {
+            player.Position = position;
+            player.Velocity = Vector3.Zero;
+        }
+
+        /// <summary>
+        /// Player two, down to one health, at rest 40 ahead of player one, who fires until it falls.
+        /// </summary>
+        public void ShootDown(Player one, Player two)
+        {
+            two.Health = 1;
+            Place(one, new Vector3(256, 40, 100));
+            Place(two, new Vector3(256, 40, 140));
+            Pad(PlayerIndex.One, Buttons.RightTrigger);
+            StepUntil(() => two.Died, 10);
+            Pad(PlayerIndex.One);
+        }
+
+        /// <summary>
         /// The 2D shapes in the order they are drawn.
         /// </summary>
         public static List<XNACS1Primitive> Shapes

@@ -23,21 +23,12 @@ namespace CyteRix.Tests
         }
 
         /// <summary>
-        /// Puts the player at rest at a place; with no right stick it looks along +Z.
-        /// </summary>
-        static void Place(Player player, Vector3 position)
-        {
-            player.Position = position;
-            player.Velocity = Vector3.Zero;
-        }
-
-        /// <summary>
         /// Player 2 at rest 40 ahead of player 1, who fires one shot at it.
         /// </summary>
         static void Shoot(GameDriver driver, Player shooter, Player target)
         {
-            Place(shooter, new Vector3(256, 40, 100));
-            Place(target, new Vector3(256, 40, 140));
+            GameDriver.Place(shooter, new Vector3(256, 40, 100));
+            GameDriver.Place(target, new Vector3(256, 40, 140));
             driver.Press(Buttons.RightTrigger);
             driver.Step(5);
         }
@@ -96,7 +87,7 @@ namespace CyteRix.Tests
             using (GameDriver driver = new GameDriver())
             {
                 Player one = driver.ToMatch().Players[0];
-                Place(one, new Vector3(256, 40, 100));
+                GameDriver.Place(one, new Vector3(256, 40, 100));
                 driver.Stick(FORWARD, 20);
                 Assert.InRange(one.Position.Z, 105, 115);
                 Assert.Equal(256, one.Position.X, 2);
@@ -136,7 +127,7 @@ namespace CyteRix.Tests
             using (GameDriver driver = new GameDriver())
             {
                 Player one = driver.ToMatch().Players[0];
-                Place(one, new Vector3(256, 40, 400));
+                GameDriver.Place(one, new Vector3(256, 40, 400));
                 driver.Pad(PlayerIndex.One, Buttons.LeftShoulder, FORWARD);
                 driver.Step(200);
                 Assert.InRange(one.Position.Z, 500, 505);
@@ -153,7 +144,7 @@ namespace CyteRix.Tests
             using (GameDriver driver = new GameDriver())
             {
                 Player one = driver.ToMatch().Players[0];
-                Place(one, new Vector3(256, 40, 100));
+                GameDriver.Place(one, new Vector3(256, 40, 100));
                 driver.Pad(PlayerIndex.One, Buttons.LeftTrigger);
                 driver.Step(99);
                 Assert.Equal(Vector3.Zero, one.Velocity);
@@ -171,8 +162,8 @@ namespace CyteRix.Tests
             {
                 TWT_Game game = driver.ToMatch();
                 Player one = game.Players[0], two = game.Players[1];
-                Place(one, new Vector3(256, 40, 100));
-                Place(two, new Vector3(256, 40, 109));
+                GameDriver.Place(one, new Vector3(256, 40, 100));
+                GameDriver.Place(two, new Vector3(256, 40, 109));
                 one.Velocity = new Vector3(0, 0, 1);
                 driver.Step();
                 Assert.True(two.Velocity.Z > 0.5f && one.Velocity.Z < 0.5f);
@@ -202,7 +193,7 @@ namespace CyteRix.Tests
             using (GameDriver driver = new GameDriver())
             {
                 Player one = driver.ToMatch().Players[0];
-                Place(one, new Vector3(256, 40, 20));
+                GameDriver.Place(one, new Vector3(256, 40, 20));
                 driver.Pad(PlayerIndex.One, Buttons.RightTrigger);
                 driver.Step(41);
                 Assert.Equal(3, GameDriver.Get<List<Projectile>>(one, "m_Projectiles").Count);
@@ -216,8 +207,8 @@ namespace CyteRix.Tests
             {
                 TWT_Game game = driver.ToMatch();
                 Player one = game.Players[0], two = game.Players[1];
-                Place(one, new Vector3(256, 40, 100));
-                Place(two, new Vector3(262, 40, 140));
+                GameDriver.Place(one, new Vector3(256, 40, 100));
+                GameDriver.Place(two, new Vector3(262, 40, 140));
                 driver.Press(Buttons.RightTrigger);
                 driver.Step(20);
                 Assert.Equal(8, two.Health);
@@ -242,11 +233,11 @@ namespace CyteRix.Tests
             {
                 TWT_Game game = driver.ToMatch();
                 Player one = game.Players[0], two = game.Players[1];
-                two.Health = 1;
-                Shoot(driver, one, two);
+                driver.ShootDown(one, two);
                 Assert.Equal(1, one.Scores);
                 Assert.Equal(1, two.Deafs);
                 Assert.True(two.Died);
+                driver.Step();
                 Assert.True(Says("You have deafened player 2"));
                 Assert.Single(Shown("HUD/RespawnIn4"));
                 Assert.DoesNotContain(Shown("HUD/Reticle"), s => s.CenterY < 30);
@@ -267,12 +258,7 @@ namespace CyteRix.Tests
             {
                 TWT_Game game = driver.ToMatch();
                 Player one = game.Players[0], two = game.Players[1];
-                two.Health = 1;
-                Place(one, new Vector3(256, 40, 100));
-                Place(two, new Vector3(256, 40, 140));
-                driver.Pad(PlayerIndex.One, Buttons.RightTrigger);
-                driver.StepUntil(() => two.Died, 10);
-                driver.Pad(PlayerIndex.One);
+                driver.ShootDown(one, two);
                 driver.Step(199);
                 Assert.True(two.Died);
                 driver.Step();
@@ -288,7 +274,7 @@ namespace CyteRix.Tests
                 TWT_Game game = driver.ToMatch();
                 Player one = game.Players[0];
                 Powerup powerup = Powerups(game).Single();
-                Place(one, powerup.Position);
+                GameDriver.Place(one, powerup.Position);
                 driver.Step(3);
                 Buff buff = one.Buffs.Single();
                 Assert.Contains(GameDriver.Shapes, s => s.Label != null && s.Label.StartsWith("You received the"));
@@ -308,8 +294,8 @@ namespace CyteRix.Tests
             using (GameDriver driver = new GameDriver())
             {
                 TWT_Game game = driver.ToMatch();
-                Place(game.Players[0], new Vector3(10, 90, 10));
-                Place(game.Players[1], new Vector3(500, 90, 500));
+                GameDriver.Place(game.Players[0], new Vector3(10, 90, 10));
+                GameDriver.Place(game.Players[1], new Vector3(500, 90, 500));
                 driver.Step(399);
                 Assert.Single(Powerups(game));
                 driver.Step();
@@ -364,7 +350,7 @@ namespace CyteRix.Tests
                 one.Buffs.Add(new Buff_Fire(one));
                 Shoot(driver, one, two);
                 Assert.Single(two.Debuffs);
-                Place(two, new Vector3(500, 90, 500));
+                GameDriver.Place(two, new Vector3(500, 90, 500));
                 driver.Step(360);
                 Assert.Equal(4.5f, two.Health);
                 Assert.Empty(two.Debuffs);
@@ -381,13 +367,11 @@ namespace CyteRix.Tests
                 one.Buffs.Add(new Buff_Ice(one));
                 Shoot(driver, one, two);
                 Assert.Equal(0.03f, two.Acceleration, 5);
-                Place(two, new Vector3(500, 90, 500));
+                GameDriver.Place(two, new Vector3(500, 90, 500));
                 driver.Step(80);
                 Assert.Equal(0.06f, two.Acceleration, 5);
 
-                two.Health = 1;
-                Shoot(driver, one, two);
-                Assert.True(two.Died);
+                driver.ShootDown(one, two);
                 driver.Step(250);
                 Assert.Equal(0.06f, two.Acceleration, 5);
                 Assert.Equal(1.5f, two.MaxSpeed, 5);
@@ -401,16 +385,16 @@ namespace CyteRix.Tests
             {
                 TWT_Game game = driver.ToMatch(0, score: true);
                 Player one = game.Players[0], two = game.Players[1];
-                Place(one, new Vector3(10, 90, 10));
-                Place(two, new Vector3(500, 90, 500));
+                GameDriver.Place(one, new Vector3(10, 90, 10));
+                GameDriver.Place(two, new Vector3(500, 90, 500));
                 driver.StepUntil(() => game.Players.Count > 2, 6000);
                 NPC bear = (NPC)game.Players[2];
 
-                Place(one, bear.Position + new Vector3(0, 0, -100));
+                GameDriver.Place(one, bear.Position + new Vector3(0, 0, -100));
                 driver.StepUntil(() => one.Health < 8, 300);
 
                 int powerups = Powerups(game).Count;
-                Place(one, bear.Position + new Vector3(0, -1, -30));
+                GameDriver.Place(one, bear.Position + new Vector3(0, -1, -30));
                 driver.Pad(PlayerIndex.One, Buttons.RightTrigger);
                 driver.StepUntil(() => !game.Players.Contains(bear), 60);
                 Assert.Equal(powerups + 2, Powerups(game).Count);
@@ -423,8 +407,8 @@ namespace CyteRix.Tests
             using (GameDriver driver = new GameDriver())
             {
                 TWT_Game game = driver.ToMatch();
-                Place(game.Players[0], new Vector3(10, 90, 10));
-                Place(game.Players[1], new Vector3(500, 90, 500));
+                GameDriver.Place(game.Players[0], new Vector3(10, 90, 10));
+                GameDriver.Place(game.Players[1], new Vector3(500, 90, 500));
                 driver.Step(2399);
                 Assert.Equal(GameController.SCREEN.GAME, driver.Scene);
                 Assert.Equal("0:00", Shown("HUD/Timer").Single().Label);
@@ -442,11 +426,7 @@ namespace CyteRix.Tests
                 TWT_Game game = driver.ToMatch(0, score: true);
                 Player one = game.Players[0], two = game.Players[1];
                 Assert.Equal(1, driver.Game.Score);
-                two.Health = 1;
-                Place(one, new Vector3(256, 40, 100));
-                Place(two, new Vector3(256, 40, 140));
-                driver.Pad(PlayerIndex.One, Buttons.RightTrigger);
-                driver.StepUntil(() => two.Died, 10);
+                driver.ShootDown(one, two);
                 Assert.Equal(GameController.SCREEN.GAME, driver.Scene);
                 driver.Step();
                 Assert.Equal(GameController.SCREEN.END_GAME_STATS, driver.Scene);

@@ -34,11 +34,7 @@ namespace CyteRix.Tests
         {
             TWT_Game game = driver.ToMatch();
             Player one = game.Players[0], two = game.Players[1];
-            two.Health = 1;
-            one.Position = new Vector3(256, 40, 100);
-            two.Position = new Vector3(256, 40, 140);
-            driver.Press(Buttons.RightTrigger);
-            driver.StepUntil(() => two.Died, 10);
+            driver.ShootDown(one, two);
             Pause(driver);
             driver.Stick(DOWN, 10);
             driver.Press(Buttons.A);
