@@ -3,7 +3,6 @@
 // wrapper of pad One and the random helpers. The 3D panes themselves are drawn by the renderer
 // stand-in (ModelObject.cs), which draws nothing.
 using System;
-using System.Collections.Generic;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Graphics;
 using Microsoft.Xna.Framework.Input;
@@ -89,6 +88,7 @@ namespace XNACS1Lib
             }
 
             m_Graphics = new GraphicsDeviceManager(this);
+            // Full screen covers the desktop as it is rather than switching the display's mode.
             m_Graphics.HardwareModeSwitch = false;
             IsFixedTimeStep = true;
             TargetElapsedTime = TimeSpan.FromSeconds(1.0 / 40.0);
