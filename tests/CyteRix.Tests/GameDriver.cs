@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Reflection;
 using Microsoft.Xna.Framework;
 using Microsoft.Xna.Framework.Input;
@@ -179,6 +180,19 @@ namespace CyteRix.Tests
         public static List<XNACS1Primitive> Shapes
         {
             get { return (List<XNACS1Primitive>)typeof(XNACS1Primitive).GetField("s_DrawSet", BindingFlags.NonPublic | BindingFlags.Static).GetValue(null); }
+        }
+
+        /// <summary>
+        /// The 2D shapes whose art name starts with the given prefix.
+        /// </summary>
+        public static IEnumerable<XNACS1Primitive> Textured(string prefix)
+        {
+            return Shapes.Where(s => s.Texture != null && s.Texture.StartsWith(prefix));
+        }
+
+        public static bool Says(string label)
+        {
+            return Shapes.Any(s => s.Label == label);
         }
 
         /// <summary>

@@ -17,11 +17,6 @@ namespace CyteRix.Tests
             return GameDriver.Shapes.Where(s => s.Visible && s.Texture == texture);
         }
 
-        static bool Says(string label)
-        {
-            return GameDriver.Shapes.Any(s => s.Label == label);
-        }
-
         /// <summary>
         /// Player 2 at rest 40 ahead of player 1, who fires one shot at it.
         /// </summary>
@@ -51,7 +46,7 @@ namespace CyteRix.Tests
 
                 Assert.Equal(new[] { new Vector2(50, 3 * height / 4), new Vector2(50, height / 4) },
                     Shown("HUD/Reticle").Select(s => s.Center));
-                Assert.Equal(16, GameDriver.Shapes.Count(s => s.Visible && s.Texture != null && s.Texture.StartsWith("HUD/HealthNote")));
+                Assert.Equal(16, GameDriver.Textured("HUD/HealthNote").Count(s => s.Visible));
                 Assert.Equal(2, Shown("HUD/Radar").Count());
                 Assert.Equal(2, GameDriver.Shapes.Count(s => s.Label == "Ready.... Go!"));
                 Assert.Equal(2, GameDriver.Shapes.Count(s => s.Color == Color.CornflowerBlue));
@@ -181,7 +176,7 @@ namespace CyteRix.Tests
                 Shoot(driver, one, two);
                 Assert.Equal(7, two.Health);
                 Assert.Equal(8, one.Health);
-                Assert.Equal(15, GameDriver.Shapes.Count(s => s.Visible && s.Texture != null && s.Texture.StartsWith("HUD/HealthNote")));
+                Assert.Equal(15, GameDriver.Textured("HUD/HealthNote").Count(s => s.Visible));
                 string[] edges = { "HUD/Top", "HUD/Bottom", "HUD/Left", "HUD/Right" };
                 Assert.Equal(2, GameDriver.Shapes.Count(s => s.Visible && edges.Contains(s.Texture)));
             }
@@ -238,7 +233,7 @@ namespace CyteRix.Tests
                 Assert.Equal(1, two.Deafs);
                 Assert.True(two.Died);
                 driver.Step();
-                Assert.True(Says("You have deafened player 2"));
+                Assert.True(GameDriver.Says("You have deafened player 2"));
                 Assert.Single(Shown("HUD/RespawnIn4"));
                 Assert.DoesNotContain(Shown("HUD/Reticle"), s => s.CenterY < 30);
 
@@ -247,7 +242,7 @@ namespace CyteRix.Tests
                 Assert.Equal(10, two.Position.Y);
                 Assert.Equal(2, Shown("HUD/Reticle").Count());
                 driver.Step();
-                Assert.True(Says("Player 1 has deafened you."));
+                Assert.True(GameDriver.Says("Player 1 has deafened you."));
             }
         }
 
@@ -278,7 +273,7 @@ namespace CyteRix.Tests
                 driver.Step(3);
                 Buff buff = one.Buffs.Single();
                 Assert.Contains(GameDriver.Shapes, s => s.Label != null && s.Label.StartsWith("You received the"));
-                XNACS1Primitive icon = GameDriver.Shapes.Single(s => s.Texture != null && s.Texture.StartsWith("HUD/Powerup/"));
+                XNACS1Primitive icon = GameDriver.Textured("HUD/Powerup/").Single();
                 Assert.Empty(Powerups(game));
                 Assert.Equal(0, GameDriver.Shapes.Count(s => s.Color == Color.CornflowerBlue));
 
@@ -414,7 +409,7 @@ namespace CyteRix.Tests
                 Assert.Equal("0:00", Shown("HUD/Timer").Single().Label);
                 driver.Step();
                 Assert.Equal(GameController.SCREEN.END_GAME_STATS, driver.Scene);
-                Assert.True(Says("Player 2") && Says("Deafs"));
+                Assert.True(GameDriver.Says("Player 2") && GameDriver.Says("Deafs"));
             }
         }
 

@@ -10,16 +10,6 @@ namespace CyteRix.Tests
     {
         static readonly Vector2 DOWN = new Vector2(0, -1);
 
-        static bool Says(string label)
-        {
-            return GameDriver.Shapes.Any(s => s.Label == label);
-        }
-
-        static bool ShowsAny(string texturePrefix)
-        {
-            return GameDriver.Shapes.Any(s => s.Texture != null && s.Texture.StartsWith(texturePrefix));
-        }
-
         static void Pause(GameDriver driver)
         {
             driver.Press(Buttons.Start);
@@ -55,7 +45,7 @@ namespace CyteRix.Tests
                 Vector3 position = game.Players[0].Position;
                 string time = timer.Label;
                 Assert.False(XNACS1Base.World.Drawing3D);
-                Assert.True(Says("Player 1") && Says("Player 2") && Says("Scores"));
+                Assert.True(GameDriver.Says("Player 1") && GameDriver.Says("Player 2") && GameDriver.Says("Scores"));
                 driver.Step(40, draw: true);
                 Assert.Equal(position, game.Players[0].Position);
                 driver.Pad(PlayerIndex.One, Buttons.A);
@@ -66,7 +56,7 @@ namespace CyteRix.Tests
                 Assert.True(XNACS1Base.World.Drawing3D);
                 Assert.Same(game, GameDriver.Get<TWT_Game>(driver.Game, "m_Game"));
                 Assert.Equal(time, timer.Label);
-                Assert.False(ShowsAny("EndMatchScreen/"));
+                Assert.Empty(GameDriver.Textured("EndMatchScreen/"));
                 driver.Step();
                 Assert.NotEqual(position, game.Players[0].Position);
             }
@@ -80,8 +70,8 @@ namespace CyteRix.Tests
                 ToEndScreen(driver);
                 var labels = GameDriver.Shapes.Select(s => s.Label).ToList();
                 Assert.Equal(new[] { "Player 1", "1", "0", "Player 2", "0", "1" }, labels.Skip(labels.IndexOf("Player 1")).Take(6));
-                Assert.False(ShowsAny("HUD/"));
-                Assert.False(ShowsAny("EndMatchScreen/Continue"));
+                Assert.Empty(GameDriver.Textured("HUD/"));
+                Assert.Empty(GameDriver.Textured("EndMatchScreen/Continue"));
             }
         }
 
@@ -97,7 +87,7 @@ namespace CyteRix.Tests
                 Assert.All(game.Players, p => Assert.Equal(0, p.Scores));
                 Assert.Equal("PenguinModel", game.Players[1].PlayerModel.Model);
                 Assert.Equal("1:00", GameDriver.Shapes.Single(s => s.Texture == "HUD/Timer").Label);
-                Assert.False(ShowsAny("EndMatchScreen/"));
+                Assert.Empty(GameDriver.Textured("EndMatchScreen/"));
             }
         }
 
@@ -110,7 +100,7 @@ namespace CyteRix.Tests
                 driver.Stick(DOWN, 6);
                 driver.Press(Buttons.A);
                 Assert.Equal(GameController.SCREEN.CHARACTERSELECT, driver.Scene);
-                Assert.False(ShowsAny("EndMatchScreen/"));
+                Assert.Empty(GameDriver.Textured("EndMatchScreen/"));
                 driver.Step(25);
                 driver.MatchFromCharacterSelect();
             }
@@ -125,7 +115,7 @@ namespace CyteRix.Tests
                 driver.Stick(DOWN, 11);
                 driver.Press(Buttons.A);
                 Assert.Equal(GameController.SCREEN.SETUP, driver.Scene);
-                Assert.False(ShowsAny("EndMatchScreen/"));
+                Assert.Empty(GameDriver.Textured("EndMatchScreen/"));
                 driver.Step(20);
                 driver.CharacterSelectFromSetup(score: true);
                 driver.MatchFromCharacterSelect();
@@ -142,7 +132,7 @@ namespace CyteRix.Tests
                 driver.Stick(DOWN, 20);
                 driver.Press(Buttons.A);
                 Assert.Equal(GameController.SCREEN.MAIN_MENU, driver.Scene);
-                Assert.False(ShowsAny("EndMatchScreen/"));
+                Assert.Empty(GameDriver.Textured("EndMatchScreen/"));
                 driver.Step(80);
                 driver.SetupFromMainMenu(1);
                 driver.CharacterSelectFromSetup();
