@@ -44,7 +44,12 @@ namespace CyteRix
 
         public override void Remove()
         {
-            m_Target.Armor /= m_ArmorIncrease;
+            // Only a change that Update applied is undone; a buff ended before its first Update
+            // leaves the player as it is.
+            if (m_HasApplied)
+            {
+                m_Target.Armor /= m_ArmorIncrease;
+            }
             m_IsDone = true;
         }
 

@@ -50,9 +50,14 @@ namespace CyteRix
 
         public override void Remove()
         {
-            m_Target.AmountToShoot -= m_AmountIncrease;
-            m_Target.ReloadTime /= m_ReloadDecrease;
-            m_Target.Damage *= m_DamageDecrease;
+            // Only a change that Update applied is undone; a buff ended before its first Update
+            // leaves the player as it is.
+            if (m_HasApplied)
+            {
+                m_Target.AmountToShoot -= m_AmountIncrease;
+                m_Target.ReloadTime /= m_ReloadDecrease;
+                m_Target.Damage *= m_DamageDecrease;
+            }
             m_IsDone = true;
         }
 

@@ -47,7 +47,12 @@ namespace CyteRix
 
         public override void Remove()
         {
-            m_Target.Damage /= m_DamageIncrease;
+            // Only a change that Update applied is undone; a buff ended before its first Update
+            // leaves the player as it is.
+            if (m_HasApplied)
+            {
+                m_Target.Damage /= m_DamageIncrease;
+            }
             m_IsDone = true;
         }
 

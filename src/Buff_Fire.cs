@@ -42,7 +42,12 @@ namespace CyteRix
 
         public override void Remove()
         {
-            m_Target.Modifiers.Remove(m_Modifier);
+            // Only a change that Update applied is undone; a buff ended before its first Update
+            // leaves another fire buff's entry in place.
+            if (m_HasApplied)
+            {
+                m_Target.Modifiers.Remove(m_Modifier);
+            }
             m_IsDone = true;
         }
 

@@ -52,8 +52,13 @@ namespace CyteRix
 
         public override void Remove()
         {
-            m_Target.HomingRadius -= m_HomingRadiusIncrease;
-            m_Target.HomingRate /= m_HomingRateIncrease;
+            // Only a change that Update applied is undone; a buff ended before its first Update
+            // leaves the player as it is.
+            if (m_HasApplied)
+            {
+                m_Target.HomingRadius -= m_HomingRadiusIncrease;
+                m_Target.HomingRate /= m_HomingRateIncrease;
+            }
             m_IsDone = true;
         }
 

@@ -38,12 +38,15 @@ namespace CyteRix
 
 
         /// <summary>
-        /// Removes only one copy of the modifier, so a second ice buff running at the same time
-        /// keeps its own copy.
+        /// Removes only the one copy of the modifier that Update added, so a second ice buff running
+        /// at the same time keeps its own copy.
         /// </summary>
         public override void Remove()
         {
-            m_Target.Modifiers.Remove(m_Modifier);
+            if (m_HasApplied)
+            {
+                m_Target.Modifiers.Remove(m_Modifier);
+            }
             m_IsDone = true;
         }
 

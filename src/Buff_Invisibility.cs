@@ -36,7 +36,10 @@ namespace CyteRix
 
         public override void Remove()
         {
-            m_Target.PlayerModel.AddToAutoDrawSet();
+            if (m_HasApplied)
+            {
+                m_Target.PlayerModel.AddToAutoDrawSet();
+            }
             m_IsDone = true;
         }
 

@@ -42,8 +42,11 @@ namespace CyteRix
         {
             // Dividing by the same factors undoes the boost: a max speed of 10 becomes 20 and then
             // returns to 10.
-            m_Target.MaxSpeed /= m_SpeedIncrease;
-            m_Target.Acceleration /= m_AccelerationIncrease;
+            if (m_HasApplied)
+            {
+                m_Target.MaxSpeed /= m_SpeedIncrease;
+                m_Target.Acceleration /= m_AccelerationIncrease;
+            }
             m_IsDone = true;
         }
 

@@ -94,11 +94,12 @@ namespace CyteRix
                     // do nothing!
                     break;
             }
-            // Clear removes the model and ends projectiles but leaves m_CurrentState as it was, so
-            // the state step keeps running on later frames.
+            // Clear removes the model and ends projectiles, and the DEAD state stops the state step
+            // from aiming and firing on later frames.
             if ( m_Health <= 0 )
             {
                 m_Alive = false;
+                m_CurrentState = STATE.DEAD;
                 Clear();
             }
 
@@ -212,16 +213,18 @@ namespace CyteRix
         }
         private void HandleProjectiles( BoundingBox worldBounds, Terrain terrain )
         {
-            // Each projectile's Update runs once for every living human player, so projectiles
-            // move several times per frame when several players are alive.
+            // Each projectile moves once per frame, then is tested against every living human
+            // player.
+            foreach ( Projectile m in m_Projectiles )
+            {
+                m.Update( worldBounds, terrain );
+            }
             foreach ( Player p in m_OtherPlayers )
             {
                 if ( p.Alive && p.Type == TYPE.PLAYER )
                 {
                     foreach ( Projectile m in m_Projectiles )
                     {
-                        m.Update( worldBounds, terrain );
-
 
                         if ( m.Collide( p ) )
                         {
@@ -258,8 +261,8 @@ namespace CyteRix
             }
 
 
-            // RemoveAt shifts later items down without stepping p back, so a dead projectile right
-            // after a removed one is checked on the next update instead.
+            // RemoveAt shifts later items down, so p steps back to check the one moved into its
+            // slot.
             for ( int p = 0; p < m_Projectiles.Count; p++ )
             {
                 if ( !m_Projectiles[p].Alive )
@@ -267,6 +270,7 @@ namespace CyteRix
                     m_Projectiles[p].End();
                     m_Projectiles[p] = null;
                     m_Projectiles.RemoveAt( p );
+                    p--;
                 }
             }
 
@@ -281,13 +285,14 @@ namespace CyteRix
             Vector3 targetvector = m_Target.Position - m_Position;
             targetvector.Normalize();
             float dot = Vector3.Dot( targetvector, front );
-            // Turns by the fixed step m_DEFAULT_HOMING whenever the dot product exceeds it, in the
-            // direction of the dot product's sign.
-            if ( Math.Abs( dot ) > m_DEFAULT_HOMING )
+            // The cross product's Y tells on which side the target lies. Turns by the fixed step
+            // m_DEFAULT_HOMING toward that side while the target is off to it or behind.
+            float side = Vector3.Cross( front, targetvector ).Y;
+            if ( Math.Abs( side ) > m_DEFAULT_HOMING || dot < 0 )
             {
-                Matrix transform = Matrix.CreateRotationY( Math.Sign(dot) * m_DEFAULT_HOMING );
+                Matrix transform = Matrix.CreateRotationY( Math.Sign(side) * m_DEFAULT_HOMING );
                 m_Front = Vector3.Transform( front, transform );
-                m_PlayerModel.Rotation += new Vector3( 0.0f, Math.Sign(dot) * m_DEFAULT_HOMING, 0.0f );
+                m_PlayerModel.Rotation += new Vector3( 0.0f, Math.Sign(side) * m_DEFAULT_HOMING, 0.0f );
             }
         }
         private void HandleTargeting() 

@@ -1551,7 +1551,8 @@ namespace CyteRix
                                     // Among several candidates, the one nearest the firing line
                                     // wins. Each is measured from its own nearest point, so this
                                     // compares distances off the line.
-                                    if ((other.Position - closestPoint).Length() < (p.Position - closestPoint).Length())
+                                    Vector3 pClosestPoint = Vector3.Dot(p.Position - m_Position, fireDirection) * fireDirection + m_Position;
+                                    if ((other.Position - closestPoint).Length() < (p.Position - pClosestPoint).Length())
                                     {
                                         p = other;
                                     }
@@ -1638,6 +1639,8 @@ namespace CyteRix
                     m_Projectiles[i].End();
                     m_Projectiles[i] = null;
                     m_Projectiles.RemoveAt(i);
+                    // Step back so the projectile moved into slot i is checked too.
+                    i--;
                 }
             }
 
@@ -1889,8 +1892,7 @@ namespace CyteRix
             DisplayMessage("Player " + deafer.m_PlayerNumber + " has deafened you.");
 
             // The special cue fires when the killer's score reaches exactly 5. m_PlaySpecial on
-            // the killer stops it from playing again. The flag is cleared even on maps with no
-            // matching cue.
+            // the killer stops it from playing again. Each map plays the cue of its own music.
             if (deafer.m_Scores == 5)
             {                       
                 if (deafer.m_PlaySpecial)
@@ -1907,11 +1909,11 @@ namespace CyteRix
                     {
                         XNACS1Base.PlayACue("Freedom/FSFXScaleSeqFast", 0.7f);
                     }
-                    if (m_MapName == "Map3")
+                    if (m_MapName == "Map5")
                     {
                         XNACS1Base.PlayACue("Mexico/MexicoSpecial", 0.7f);
                     }
-                    if (m_MapName == "Map5")
+                    if (m_MapName == "Map6")
                     {
                         XNACS1Base.PlayACue("Confess/CSFXScaleSeqFast", 0.7f);
                     }

@@ -100,8 +100,12 @@ namespace CyteRix
         {
             m_Target.PlayerModel.Tint = m_OriginalColor;
             // Expiring costs one more 0.25, so a full burn takes 2.5 health in all, and this hit
-            // cannot kill.
+            // can kill as the ticks do.
             m_Target.Health -= 0.25f;
+            if (m_Target.Health <= 0.0f && !m_Target.Died && m_Target.Alive)
+            {
+                m_Target.HandleDeath(m_Owner);
+            }
 
             m_IsDone = true;
         }

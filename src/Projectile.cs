@@ -48,6 +48,7 @@ namespace CyteRix
             // path by the spin.
             m_Center = position;
             m_OriginalPos = m_Center;
+            m_Position = position;
             
             m_Model = new ModelObject(modelName + "Model", "Effects", EFFECTS.TECHNIQUES.Textured);
             m_Model.Texture = modelName + "Texture";
@@ -144,9 +145,9 @@ namespace CyteRix
                     // NPCs have no HUD, so hit directions are shown only to players.
                     if (target.Type != Player.TYPE.NPC)
                     {
-                        // The sign of the Z component of the cross product between the projectile
-                        // position and the target's facing picks left or right.
-                        double dir =  Vector3.Cross(m_Position, target.FrontDirection).Z;
+                        // The sign of the Y component of the cross product between the projectile's
+                        // offset from the target and the target's facing picks left or right.
+                        double dir =  Vector3.Cross(m_Position - target.Position, target.FrontDirection).Y;
                         bool left = true;
                         if (dir < 0)
                             left = false;

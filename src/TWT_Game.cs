@@ -471,10 +471,9 @@ namespace CyteRix
             // frames.
             if (m_SpawnPowerupCounter % 400 == 0)
             {
-                // X is drawn from the depth range and Z from the width range, so both should match
-                // on maps that are not square.
-                Vector2 spawnPoint = new Vector2(XNACS1Base.RandomFloat(m_Terrain.MaxDepth * 0.1f, m_Terrain.MaxDepth * 0.9f),
-                    XNACS1Base.RandomFloat(m_Terrain.MaxWidth * 0.1f, m_Terrain.MaxWidth * 0.9f));
+                // X is drawn from the width range and Z from the depth range, as for spawn points.
+                Vector2 spawnPoint = new Vector2(XNACS1Base.RandomFloat(m_Terrain.MaxWidth * 0.1f, m_Terrain.MaxWidth * 0.9f),
+                    XNACS1Base.RandomFloat(m_Terrain.MaxDepth * 0.1f, m_Terrain.MaxDepth * 0.9f));
 
                 // Height lies between 1.5 times the ground height and 90% of the terrain's
                 // maximum, keeping the powerup in the air.
@@ -572,10 +571,14 @@ namespace CyteRix
             #endregion
             #region Powerups
 
-            // Each powerup is ended before the list is released, so none outlives the match.
+            // Each powerup is ended before the list is released, so none outlives the match. One
+            // taken on this frame has already ended.
             for (int i = 0; i < m_Powerups.Count; i++)
             {
-                m_Powerups[i].End();
+                if (m_Powerups[i].Alive)
+                {
+                    m_Powerups[i].End();
+                }
                 m_Powerups[i] = null;
             }
             m_Powerups = null;
@@ -628,9 +631,8 @@ namespace CyteRix
 
                 Vector2 position = new Vector2(m_Terrain.MaxWidth * src.X, m_Terrain.MaxDepth *  src.Y);
 
-                // Height lookup takes (depth, width) here, the reverse of the axis order used for
-                // the position.
-                vec3[i] = new Vector3(position.X, m_Terrain.GetHeightAt(position.Y, position.X) + 10.0f, position.Y);
+                // Height lookup takes (width, depth), the same axis order as the position.
+                vec3[i] = new Vector3(position.X, m_Terrain.GetHeightAt(position.X, position.Y) + 10.0f, position.Y);
             }
             return vec3;
 
@@ -779,8 +781,8 @@ namespace CyteRix
                             count++;
                         }
                     }
-                    // The match ends when exactly one human player is still alive.
-                    return (count == 1);
+                    // The match ends when at most one human player is still alive.
+                    return (count <= 1);
                 case SetupScreen.GAMETYPE.SCORE:
                     for (int i = 0; i < m_Players.Count; i++)
                     {

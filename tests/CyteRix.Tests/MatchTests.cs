@@ -183,6 +183,30 @@ namespace CyteRix.Tests
         }
 
         [Fact]
+        public void AHitShowsTheSideItCameFrom()
+        {
+            using (GameDriver driver = new GameDriver())
+            {
+                TWT_Game game = driver.ToMatch();
+                Player one = game.Players[0], two = game.Players[1];
+                // One turns half round to look along -Z, two a quarter round to look along +X, so
+                // a shot from one comes from two's left.
+                driver.Pad(PlayerIndex.One, 0, default, new Vector2(1, 0));
+                driver.Pad(PlayerIndex.Two, 0, default, new Vector2(1, 0));
+                driver.Step(19);
+                driver.Pad(PlayerIndex.Two);
+                driver.Step(19);
+                GameDriver.Place(one, new Vector3(256, 40, 140));
+                GameDriver.Place(two, new Vector3(256, 40, 100));
+                driver.Press(Buttons.RightTrigger);
+                driver.Step(5);
+                Assert.Equal(7, two.Health);
+                Assert.Single(Shown("HUD/Left"));
+                Assert.Empty(Shown("HUD/Right"));
+            }
+        }
+
+        [Fact]
         public void TheTriggerFiresOnceEveryTwentyFrames()
         {
             using (GameDriver driver = new GameDriver())
@@ -318,7 +342,11 @@ namespace CyteRix.Tests
                 string before = Stats(one);
                 one.Buffs.Add(buff);
                 one.Update(new GamePadState(), camera, bounds, terrain);
-                Assert.NotEqual(before, Stats(one));
+                string applied = Stats(one);
+                Assert.NotEqual(before, applied);
+                // A second one of the kind, ended before its first update, changes nothing.
+                ((Buff)System.Activator.CreateInstance(buff.GetType(), one)).End();
+                Assert.Equal(applied, Stats(one));
                 for (int i = 0; i < 800; i++)
                 {
                     one.Update(new GamePadState(), camera, bounds, terrain);
@@ -349,6 +377,13 @@ namespace CyteRix.Tests
                 driver.Step(360);
                 Assert.Equal(4.5f, two.Health);
                 Assert.Empty(two.Debuffs);
+
+                // The last quarter, taken when the burn runs out, can deafen too.
+                Shoot(driver, one, two);
+                two.Health = 2.25f;
+                GameDriver.Place(two, new Vector3(500, 90, 500));
+                driver.Step(360);
+                Assert.Equal(1, one.Scores);
             }
         }
 
@@ -386,7 +421,13 @@ namespace CyteRix.Tests
                 NPC bear = (NPC)game.Players[2];
 
                 GameDriver.Place(one, bear.Position + new Vector3(0, 0, -100));
+                List<Projectile> shots = GameDriver.Get<List<Projectile>>(bear, "m_Projectiles");
+                driver.StepUntil(() => shots.Count > 0, 100);
+                Vector3 start = GameDriver.Get<Vector3>(shots[0], "m_Center");
+                driver.Step(10);
+                Assert.Equal(10, (GameDriver.Get<Vector3>(shots[0], "m_Center") - start).Length(), 0);
                 driver.StepUntil(() => one.Health < 8, 300);
+                Assert.True(Vector3.Dot(bear.FrontDirection, Vector3.Normalize(one.Position - bear.Position)) > 0.99f);
 
                 int powerups = Powerups(game).Count;
                 GameDriver.Place(one, bear.Position + new Vector3(0, -1, -30));
@@ -404,7 +445,10 @@ namespace CyteRix.Tests
                 TWT_Game game = driver.ToMatch();
                 GameDriver.Place(game.Players[0], new Vector3(10, 90, 10));
                 GameDriver.Place(game.Players[1], new Vector3(500, 90, 500));
-                driver.Step(2399);
+                driver.Step(2398);
+                // A powerup taken on the last frame is ended once only.
+                GameDriver.Place(game.Players[0], Powerups(game)[0].Position);
+                driver.Step();
                 Assert.Equal(GameController.SCREEN.GAME, driver.Scene);
                 Assert.Equal("0:00", Shown("HUD/Timer").Single().Label);
                 driver.Step();
