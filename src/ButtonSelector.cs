@@ -67,7 +67,7 @@ namespace CyteRix
 
         public virtual void MakeInactive()
         {
-            m_Textbox.Color = m_ColorOff;
+            m_Textbox.Color = m_ColorInactive;
             m_Selected = false;
         }
 

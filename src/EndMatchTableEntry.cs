@@ -25,9 +25,8 @@ namespace CyteRix
 
         public float Bottom
         {
-            // Half the box height would reach the lower edge; this uses the full height measured
-            // from the center.
-            get { return m_PlayerNameBox.CenterY + m_PlayerNameBox.Height; }
+            // The lower edge lies half the box height below the center.
+            get { return m_PlayerNameBox.CenterY - m_PlayerNameBox.Height / 2; }
         }
 
         public EndMatchTableEntry(Vector2 center, Player player, string playerName)

@@ -97,13 +97,13 @@ namespace CyteRix
                     }
                     if (m_MainMenu.IsDone)
                     {
-                        m_SetupScreen.Initialize();
                         m_NumPlayers = m_MainMenu.NumPlayers;
-                        // The array is sized before the -1 check, so NumPlayers must never be -1
-                        // here or the allocation throws.
-                        m_PlayerModels = new string[m_NumPlayers];
+                        // Setup and the array wait for a real player count; -1 would make the
+                        // allocation throw.
                         if (m_NumPlayers != -1)
                         {
+                            m_SetupScreen.Initialize();
+                            m_PlayerModels = new string[m_NumPlayers];
                             m_CurrentScene = SCREEN.SETUP;
                         }
                     }
@@ -261,9 +261,11 @@ namespace CyteRix
                     {
                         m_EndMatch.End();
                         m_CurrentScene = SCREEN.GAME;
-                        m_Game.Initialize(this);
-                        World.Drawing3D = true;
+                        // As from character select, the layout and 3D drawing come back before the
+                        // match starts so its cameras match them.
                         XNACS1Base.SetAppWindowPixelDimension(m_Fullscreen, 1024, 720, NumScreens);
+                        World.Drawing3D = true;
+                        m_Game.Initialize(this);
                     }
                     else if (m_EndMatch.CharacterSelect)
                     {

@@ -69,10 +69,11 @@ namespace CyteRix
         public void Update()
         {
             // The radar is built on the first Update rather than in the constructor, so it is null
-            // until then. Calls that reach the radar before the first Update would hit that null.
+            // until then; calls before it pass it by, and it starts as visible as the HUD.
             if (m_Radar == null)
             {
                 m_Radar = new Radar(m_BottomLeft + new Vector2(6f, 6f), m_Players, m_Self);
+                m_Radar.Visible = m_Visible;
             }
             else
             {
@@ -125,7 +126,10 @@ namespace CyteRix
           m_HealthBar.End();
           m_LivesIcon.End();
           m_PowerupDisplayer.End();
-          m_Radar.End();
+          if (m_Radar != null)
+          {
+            m_Radar.End();
+          }
           m_Reticle.End();
           m_MessageDisplayer.End();
           m_RespawnDisplayer.End();
@@ -135,7 +139,10 @@ namespace CyteRix
         //use to Remove player with quit from radar
         public void RemoveFromRadar(Player player)
         {
-          m_Radar.RemoveFromRadar(player);
+          if (m_Radar != null)
+          {
+            m_Radar.RemoveFromRadar(player);
+          }
         }
 
         /// <summary>
@@ -153,7 +160,10 @@ namespace CyteRix
               if (value == true)
               {
                 m_HealthBar.Visible = true;
-                m_Radar.Visible= true;
+                if (m_Radar != null)
+                {
+                  m_Radar.Visible = true;
+                }
                 m_Reticle.Visible = true;
                 m_MessageDisplayer.Visible = true;
                 m_PowerupDisplayer.Visible = true;
@@ -163,7 +173,10 @@ namespace CyteRix
               else
               {
                 m_HealthBar.Visible = false;
-                m_Radar.Visible = false;
+                if (m_Radar != null)
+                {
+                  m_Radar.Visible = false;
+                }
                 m_Reticle.Visible = false;
                 m_MessageDisplayer.Visible = false;
                 m_PowerupDisplayer.Visible = false;
@@ -203,12 +216,18 @@ namespace CyteRix
         //adds powerup to the radar
         public void AddPowerup(Powerup p)
         {
-          m_Radar.AddPowerup(p);
+          if (m_Radar != null)
+          {
+            m_Radar.AddPowerup(p);
+          }
         }
         //removes a pu from the radar
         public void RemovePowerupFromRadar(Powerup p)
         {
-          m_Radar.RemovePowerup(p);
+          if (m_Radar != null)
+          {
+            m_Radar.RemovePowerup(p);
+          }
         }
         //removes all icons to power ups upon death
         public void RemoveAllPowerupIcons()

@@ -133,15 +133,15 @@ namespace CyteRix
                     if (value)
                     {
                         // Only notes up to the current health are shown again, so lost notes stay
-                        // hidden.
-                        for (int i = 0; i < m_CurrentHealth; i++)
+                        // hidden. The first note, which damage never hides, counts at any health.
+                        for (int i = 0; i < MathHelper.Max(m_CurrentHealth, 1); i++)
                         {
                             m_HealthNotes[i].AddToAutoDrawSet();
                         }
                     }
                     else
                     {
-                        for (int i = 0; i < m_CurrentHealth; i++)
+                        for (int i = 0; i < MathHelper.Max(m_CurrentHealth, 1); i++)
                         {
                             m_HealthNotes[i].RemoveFromAutoDrawSet();
                         }

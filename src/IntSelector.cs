@@ -199,15 +199,17 @@ namespace CyteRix
             {
                 m_MinView = m_SelectedIndex - 2;
             }
-            // At the first item only the left arrow hides, and at the last only the right; a
-            // one-item list hides just the left arrow.
+            // At the first item the left arrow hides and the right shows, and at the last the
+            // reverse; a one-item list hides just the left arrow.
             if (m_SelectedIndex == 0)
             {
                 m_Left.Visible = false;
+                m_Right.Visible = true;
             }
             else if (m_SelectedIndex == m_ItemNames.Count - 1)
             {
                 m_Right.Visible = false;
+                m_Left.Visible = true;
             }
             else
             {

@@ -47,6 +47,7 @@ namespace CyteRix
         public void Clear()
         {
             m_LivesIcon.RemoveFromAutoDrawSet();
+            m_Visible = false;
         }
 
         public void End()

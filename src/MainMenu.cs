@@ -183,10 +183,9 @@ namespace CyteRix
             m_PlayStartChord1 = false;
             m_PlayStartChord2 = false;
             m_PlayStartChord3 = false;
-            // This uses integer division: 100 / 3 = 33, so the thresholds are 33 and 66. They are
-            // used only for the crossing sounds, and SelectionLocation uses its own divisor of 34
-            // for the index.
-            m_SelectionEnd1 = MAX_SELECTION_LOC / NUM_MENU_ITEMS;
+            // Rounded up, 100 / 3 gives 34, so the crossing sounds play at 34 and 68, where
+            // SelectionLocation's divisor of 34 changes the index.
+            m_SelectionEnd1 = (MAX_SELECTION_LOC + NUM_MENU_ITEMS - 1) / NUM_MENU_ITEMS;
             m_SelectionEnd2 = 2.0f * m_SelectionEnd1;
         }
 
@@ -239,6 +238,9 @@ namespace CyteRix
                     }
                     else
                     {
+                        // The summed steps pass 1.0 just after 0.9, so the title is set at the
+                        // path's end here.
+                        (m_Title).Center = m_TitlePath.GetPointOnPath(1.0f);
                         m_Note1.Visible = true;
                         m_Note2.Visible = true;
                         m_Note3.Visible = true;

@@ -174,15 +174,17 @@ namespace CyteRix
 
             m_SelectedMap = m_MapList[m_SelectedIndex];
 
-            // An index at either end hides that arrow. With a single map only the up arrow is
-            // hidden, because the index equals both 0 and Count - 1.
+            // An index at either end hides that arrow and shows the other. With a single map only
+            // the up arrow is hidden, because the index equals both 0 and Count - 1.
             if (m_SelectedIndex == 0)
             {
                 m_Up.Visible = false;
+                m_Down.Visible = true;
             }
             else if (m_SelectedIndex == m_MapList.Count - 1)
             {
                 m_Down.Visible = false;
+                m_Up.Visible = true;
             }
             else
             {

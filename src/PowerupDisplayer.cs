@@ -106,7 +106,7 @@ namespace CyteRix
         /// </summary>
         public void AddIcon(Buff buff)
         {
-            PowerupIcon icon = new PowerupIcon(m_Center + new Vector2(PowerupIcon.Width * m_PowerupIcons.Count - 1, 0), buff, buff.Duration);
+            PowerupIcon icon = new PowerupIcon(m_Center + new Vector2(PowerupIcon.Width * m_PowerupIcons.Count, 0), buff, buff.Duration);
             m_PowerupIcons.Add(icon);
         }
 

@@ -99,7 +99,8 @@ namespace CyteRix
                             front.Normalize();
                             // Acos only gives 0 to pi, so the sign of the cross product's Z below
                             // decides whether the offset lies to the left or right of the facing.
-                            float theta = (float)Math.Acos(Vector2.Dot(front, newVel));
+                            // Rounding can push the dot past 1, so it is clamped first.
+                            float theta = (float)Math.Acos(MathHelper.Clamp(Vector2.Dot(front, newVel), -1.0f, 1.0f));
                             if (Vector3.Cross(new Vector3(front, 0.0f), new Vector3(newVel, 0.0f)).Z < 0.0f)
                             {
                                 theta *= -1.0f;
@@ -138,7 +139,7 @@ namespace CyteRix
                     newVel.Normalize();
                     Vector2 front = new Vector2(m_Self.FrontDirection.X, m_Self.FrontDirection.Z);
                     front.Normalize();
-                    float theta = (float)Math.Acos(Vector2.Dot(front, newVel));
+                    float theta = (float)Math.Acos(MathHelper.Clamp(Vector2.Dot(front, newVel), -1.0f, 1.0f));
                     if (Vector3.Cross(new Vector3(front, 0.0f), new Vector3(newVel, 0.0f)).Z < 0.0f)
                     {
                         theta *= -1.0f;

@@ -41,6 +41,11 @@ namespace CyteRix
             m_Center = center;
             m_Bounds = new XNACS1Rectangle( m_Center, 20.0f, 11.0f );
             m_Bounds.Color = Color.Black;
+            // One border behind each row, a little larger than it; Update shows the selected one.
+            m_Border0 = new XNACS1Rectangle( m_Center + new Vector2( 0.0f, 3.5f ), 19.5f, 3.5f );
+            m_Border1 = new XNACS1Rectangle( m_Center, 19.5f, 3.5f );
+            m_Border2 = new XNACS1Rectangle( m_Center + new Vector2( 0.0f, -3.5f ), 19.5f, 3.5f );
+            m_Border0.Color = m_Border1.Color = m_Border2.Color = Color.White;
             m_Item0 = new XNACS1Rectangle( m_Center + new Vector2(0.0f, 3.5f ), 19.0f, 3.0f );
             m_Item0.Color = m_ColorOn;
             m_Item0.LabelColor = Color.Black;
@@ -135,6 +140,12 @@ namespace CyteRix
             m_Item1 = null;
             m_Item2.RemoveFromAutoDrawSet();
             m_Item2 = null;
+            m_Border0.RemoveFromAutoDrawSet();
+            m_Border0 = null;
+            m_Border1.RemoveFromAutoDrawSet();
+            m_Border1 = null;
+            m_Border2.RemoveFromAutoDrawSet();
+            m_Border2 = null;
             m_Bounds.RemoveFromAutoDrawSet();
             m_Bounds = null;
         }

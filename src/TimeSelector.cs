@@ -133,10 +133,12 @@ namespace CyteRix
             if (m_SelectedIndex == 0)
             {
                 m_Left.Visible = false;
+                m_Right.Visible = true;
             }
             else if (m_SelectedIndex == m_ItemNames.Count - 1)
             {
                 m_Right.Visible = false;
+                m_Left.Visible = true;
             }
             else
             {

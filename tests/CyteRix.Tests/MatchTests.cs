@@ -298,6 +298,9 @@ namespace CyteRix.Tests
                 Buff buff = one.Buffs.Single();
                 Assert.Contains(GameDriver.Shapes, s => s.Label != null && s.Label.StartsWith("You received the"));
                 XNACS1Primitive icon = GameDriver.Textured("HUD/Powerup/").Single();
+                // The first icon starts the row, 2.5 right of the health bar.
+                HealthBar bar = one.HUD.HealthBar;
+                Assert.Equal(bar.Center.X + bar.Width + 2.5f, icon.CenterX);
                 Assert.Empty(Powerups(game));
                 Assert.Equal(0, GameDriver.Shapes.Count(s => s.Color == Color.CornflowerBlue));
 
