@@ -439,7 +439,7 @@ namespace CyteRix
 
                     // Pitch is held 0.01 radians short of straight up or down. At exactly ±π/2 the
                     // look direction would be parallel to camera.Up, and the cross product for
-                    // m_Side and the flattened m_GroundMoveDir would both collapse to zero.
+                    // side and the flattened groundMoveDir would both collapse to zero.
                     if (m_Rotation.Y >= MathHelper.PiOver2)
                     {
                         m_Rotation.Y = MathHelper.PiOver2 - 0.01f;
@@ -455,30 +455,30 @@ namespace CyteRix
 
                     m_Front.Normalize();
 
-                    // m_Side is perpendicular to both up and the look direction. It is the strafe
+                    // side is perpendicular to both up and the look direction. It is the strafe
                     // axis for the left stick X.
-                    Vector3 m_Side = Vector3.Cross(camera.Up, m_Front);
+                    Vector3 side = Vector3.Cross(camera.Up, m_Front);
                     // The look direction is flattened onto the ground plane, so pushing the stick
                     // forward moves horizontally even while looking up or down. Vertical movement
                     // comes only from the shoulder buttons. Normalizing restores full acceleration
                     // after the Y part is dropped.
-                    Vector3 m_GroundMoveDir = new Vector3(m_Front.X, 0, m_Front.Z);
+                    Vector3 groundMoveDir = new Vector3(m_Front.X, 0, m_Front.Z);
 
-                    m_Side.Normalize();
-                    m_GroundMoveDir.Normalize();
+                    side.Normalize();
+                    groundMoveDir.Normalize();
 
-                    float m_UpDownMovement = 0;
+                    float upDownMovement = 0;
                     
                     // The shoulder buttons add −1, 0 or +1. Pressing both cancels out.
-                    m_UpDownMovement += state.IsButtonDown(Buttons.LeftShoulder) ? -1 : 0;
-                    m_UpDownMovement += state.IsButtonDown(Buttons.RightShoulder) ? 1 : 0;
+                    upDownMovement += state.IsButtonDown(Buttons.LeftShoulder) ? -1 : 0;
+                    upDownMovement += state.IsButtonDown(Buttons.RightShoulder) ? 1 : 0;
 
                     // Acceleration is added every frame and scaled by m_AccelerationRate, which
                     // buffs and debuffs can change through the Acceleration property.
                     m_Velocity += m_AccelerationRate *
-                                  (m_Side * state.ThumbSticks.Left.X +
-                                   camera.Up * m_UpDownMovement +
-                                   m_GroundMoveDir * state.ThumbSticks.Left.Y);
+                                  (side * state.ThumbSticks.Left.X +
+                                   camera.Up * upDownMovement +
+                                   groundMoveDir * state.ThumbSticks.Left.Y);
 
                     // An evade needs the left trigger and a cooldown of zero. It replaces the
                     // velocity rather than adding to it, so it is a sudden dash sideways, or
@@ -487,11 +487,11 @@ namespace CyteRix
                     {
                         if (state.ThumbSticks.Left.X > 0)
                         {
-                            m_Velocity = m_EvadeSpeed * m_Side;
+                            m_Velocity = m_EvadeSpeed * side;
                         }
                         else if (state.ThumbSticks.Left.X < 0)
                         {
-                            m_Velocity = -1 * m_EvadeSpeed * m_Side;
+                            m_Velocity = -1 * m_EvadeSpeed * side;
                         }
                         else
                         {
@@ -548,7 +548,7 @@ namespace CyteRix
                     }
 
                     if (m_Position.X - radiusBuffer < worldBounds.Min.X) {
-                        m_Position.X = worldBounds.Min.X + radiusBuffer; ;
+                        m_Position.X = worldBounds.Min.X + radiusBuffer;
                         m_Velocity.X = Math.Abs(m_Velocity.X);
                     }
 
