@@ -37,24 +37,24 @@ namespace CyteRix
             {
                 // Notes are 3 wide but spaced 2.95 apart, so neighbours overlap slightly; for
                 // example note 4 sits 11.8 units right of center.
-                XNACS1Rectangle temp = new XNACS1Rectangle(m_Center + new Vector2(2.95f*i, 0f), 3.0f, 3.0f);
+                XNACS1Rectangle note = new XNACS1Rectangle(m_Center + new Vector2(2.95f*i, 0f), 3.0f, 3.0f);
                 switch (i % 4)
                 {
                     case 0:
-                        temp.Texture = "HUD/HealthNote0";
+                        note.Texture = "HUD/HealthNote0";
                         break;
                     case 1:
-                        temp.Texture = "HUD/HealthNote1";
+                        note.Texture = "HUD/HealthNote1";
                         break;
                     case 2:
-                        temp.Texture = "HUD/HealthNote1";
+                        note.Texture = "HUD/HealthNote1";
                         break;
                     case 3:
-                        temp.Texture = "HUD/HealthNote2";
+                        note.Texture = "HUD/HealthNote2";
                         break;
                 }
 
-                m_HealthNotes.Add(temp);
+                m_HealthNotes.Add(note);
             }
             m_Visible = true;
         }

@@ -61,17 +61,17 @@ namespace CyteRix
             // Vertical bars move inward by 5% of the width and horizontal bars by 5% of the
             // height; for an 80x60 area the side bars sit 36 from center, and the top and bottom
             // bars 27.
-            float temp1 = m_Dimension.X * 0.05f;
-            float temp2 = m_Dimension.Y * 0.05f;
+            float insetX = m_Dimension.X * 0.05f;
+            float insetY = m_Dimension.Y * 0.05f;
             m_Visible = true;
             m_Direction = new XNACS1Rectangle[m_NUMDIRECTIONS];
-            m_Direction[0] = new XNACS1Rectangle(center + new Vector2(0.0f, (m_Dimension.Y / 2) - temp2),
+            m_Direction[0] = new XNACS1Rectangle(center + new Vector2(0.0f, (m_Dimension.Y / 2) - insetY),
                 m_Dimension.X, 5.0f, "HUD/Top");
-            m_Direction[1] = new XNACS1Rectangle(center - new Vector2((m_Dimension.X / 2) - temp1, 0.0f),
+            m_Direction[1] = new XNACS1Rectangle(center - new Vector2((m_Dimension.X / 2) - insetX, 0.0f),
                 5.0f, m_Dimension.Y, "HUD/Left");
-            m_Direction[2] = new XNACS1Rectangle(center - new Vector2(0.0f, (m_Dimension.Y/2) - temp2),
+            m_Direction[2] = new XNACS1Rectangle(center - new Vector2(0.0f, (m_Dimension.Y/2) - insetY),
                 m_Dimension.X, 5.0f, "HUD/Bottom");
-            m_Direction[3] = new XNACS1Rectangle(center + new Vector2((m_Dimension.X / 2) - temp1, 0.0f),
+            m_Direction[3] = new XNACS1Rectangle(center + new Vector2((m_Dimension.X / 2) - insetX, 0.0f),
                 5.0f, m_Dimension.Y, "HUD/Right");
             for (int i = 0; i < m_NUMDIRECTIONS; i++)
             {

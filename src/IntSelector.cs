@@ -146,16 +146,16 @@ namespace CyteRix
 
         public void Move(float amount)
         {
-            int temp = m_SelectedIndex;
+            int previousIndex = m_SelectedIndex;
             // The position moves at 0.25 per unit of input and is truncated to an index; for
             // example input 1 for 4 frames moves it one item.
             m_SelectionPosition += m_Speed*amount;
             // Clamping to Count-1 means an empty list gives an upper bound of -1; the index read
             // that follows requires at least one added item.
-            m_SelectionPosition = MathHelper.Clamp(m_SelectionPosition, 0.0f, (float)(m_ItemNames.Count - 1));
+            m_SelectionPosition = MathHelper.Clamp(m_SelectionPosition, 0.0f, m_ItemNames.Count - 1);
             m_SelectedIndex = (int)m_SelectionPosition;
             m_CurrentItem = m_ItemNames[m_SelectedIndex];
-            if (temp != m_SelectedIndex)
+            if (previousIndex != m_SelectedIndex)
             {
                 m_Change = true;
             }

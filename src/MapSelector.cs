@@ -124,8 +124,8 @@ namespace CyteRix
 
             // The selected map's position inside the visible window, 0 to 2, which decides which
             // border to show.
-            int local = m_SelectedIndex - m_MinView;
-            switch (local)
+            int slot = m_SelectedIndex - m_MinView;
+            switch (slot)
             {
                 case 0:
                     m_Border0.Visible = true;

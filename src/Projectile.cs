@@ -102,12 +102,12 @@ namespace CyteRix
                 crossVelocity2.Normalize();
 
                 //calculte how much the laser should spin around its path
-                Vector3 newVelocity = (float)0.5f * (crossVelocity * (float)Math.Cos(0.5f * m_Time) +
+                Vector3 spinOffset = 0.5f * (crossVelocity * (float)Math.Cos(0.5f * m_Time) +
                                      crossVelocity2 * (float)Math.Sin(0.5f * m_Time));
 
                 //Update the position of the projectile
                 m_Center += m_Velocity;
-                m_Position = m_Center + newVelocity;
+                m_Position = m_Center + spinOffset;
 
                 m_Model.Translation = m_Position;
 

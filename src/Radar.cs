@@ -76,11 +76,11 @@ namespace CyteRix
                     if (m_Players[i].Alive && !m_Players[i].Died)
                     {
                         Vector3 dis = m_Players[i].Position - m_Self.Position;
-                        Vector2 newVel = new Vector2(dis.X, dis.Z);
+                        Vector2 offset = new Vector2(dis.X, dis.Z);
                         // Maps world distance onto the 6-unit radar radius with a 512-unit range;
                         // a player 256 units away lands 3 units from the centre, and anything
                         // beyond 512 is hidden.
-                        float magnitude = 6.0f * newVel.Length() / 512.0f;
+                        float magnitude = 6.0f * offset.Length() / 512.0f;
                         if (magnitude > 6.0f)
                         {
                             m_Blips[i].Visible = false;
@@ -94,23 +94,23 @@ namespace CyteRix
                             // Normalizing a zero vector yields NaN components when the other
                             // player stands exactly on this one, and the blip centre then becomes
                             // NaN.
-                            newVel.Normalize();
+                            offset.Normalize();
                             Vector2 front = new Vector2(m_Self.FrontDirection.X, m_Self.FrontDirection.Z);
                             front.Normalize();
                             // Acos only gives 0 to pi, so the sign of the cross product's Z below
                             // decides whether the offset lies to the left or right of the facing.
                             // Rounding can push the dot past 1, so it is clamped first.
-                            float theta = (float)Math.Acos(MathHelper.Clamp(Vector2.Dot(front, newVel), -1.0f, 1.0f));
-                            if (Vector3.Cross(new Vector3(front, 0.0f), new Vector3(newVel, 0.0f)).Z < 0.0f)
+                            float theta = (float)Math.Acos(MathHelper.Clamp(Vector2.Dot(front, offset), -1.0f, 1.0f));
+                            if (Vector3.Cross(new Vector3(front, 0.0f), new Vector3(offset, 0.0f)).Z < 0.0f)
                             {
                                 theta *= -1.0f;
                             }
                             Matrix rotZ = Matrix.CreateRotationZ(theta);
                             // Rotating UnitY by the signed angle makes the player's facing always
                             // point straight up on the radar.
-                            newVel = Vector2.Transform(Vector2.UnitY, rotZ);
-                            newVel *= magnitude;
-                            m_Blips[i].Center = m_Radar.Center + newVel;
+                            offset = Vector2.Transform(Vector2.UnitY, rotZ);
+                            offset *= magnitude;
+                            m_Blips[i].Center = m_Radar.Center + offset;
                         }
                     }
                     else
@@ -124,8 +124,8 @@ namespace CyteRix
             for (int i = 0; i < m_PowerupBlips.Count; i++)
             {
                 Vector3 dis = m_Powerups[i].Position - m_Self.Position;
-                Vector2 newVel = new Vector2(dis.X, dis.Z);
-                float magnitude = 6.0f * newVel.Length() / 512.0f;
+                Vector2 offset = new Vector2(dis.X, dis.Z);
+                float magnitude = 6.0f * offset.Length() / 512.0f;
                 if (magnitude > 6.0f)
                 {
                     m_PowerupBlips[i].Visible = false;
@@ -136,18 +136,18 @@ namespace CyteRix
                     {
                         m_PowerupBlips[i].Visible = true;
                     }
-                    newVel.Normalize();
+                    offset.Normalize();
                     Vector2 front = new Vector2(m_Self.FrontDirection.X, m_Self.FrontDirection.Z);
                     front.Normalize();
-                    float theta = (float)Math.Acos(MathHelper.Clamp(Vector2.Dot(front, newVel), -1.0f, 1.0f));
-                    if (Vector3.Cross(new Vector3(front, 0.0f), new Vector3(newVel, 0.0f)).Z < 0.0f)
+                    float theta = (float)Math.Acos(MathHelper.Clamp(Vector2.Dot(front, offset), -1.0f, 1.0f));
+                    if (Vector3.Cross(new Vector3(front, 0.0f), new Vector3(offset, 0.0f)).Z < 0.0f)
                     {
                         theta *= -1.0f;
                     }
                     Matrix rotZ = Matrix.CreateRotationZ(theta);
-                    newVel = Vector2.Transform(Vector2.UnitY, rotZ);
-                    newVel *= magnitude;
-                    m_PowerupBlips[i].Center = m_Radar.Center + newVel;
+                    offset = Vector2.Transform(Vector2.UnitY, rotZ);
+                    offset *= magnitude;
+                    m_PowerupBlips[i].Center = m_Radar.Center + offset;
                 }
             }
         }

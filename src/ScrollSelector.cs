@@ -87,8 +87,8 @@ namespace CyteRix
 
             // The selection's row within the window, always 0..2 because Move keeps the selection
             // inside the window.
-            int temp = m_SelectedIndex - m_MinView;
-            switch ( temp )
+            int slot = m_SelectedIndex - m_MinView;
+            switch ( slot )
             {
                 case 0:
                     m_Border0.Visible = true;

@@ -65,9 +65,9 @@ namespace CyteRix
         // "23". This holds only while NUM_PIECES is at most 100.
         int first = i / 10;
 
-        string sixTeen = (first).ToString() + (i % 10).ToString();
+        string suffix = first.ToString() + (i % 10).ToString();
 
-        XNACS1Rectangle newPiece = new XNACS1Rectangle(new Vector2(XNACS1Base.World.WorldDimension.X / 2, XNACS1Base.World.WorldDimension.Y / 2),XNACS1Base.World.WorldDimension.X, XNACS1Base.World.WorldDimension.Y, "Splash0/Splash0_Mask" + sixTeen);
+        XNACS1Rectangle newPiece = new XNACS1Rectangle(new Vector2(XNACS1Base.World.WorldDimension.X / 2, XNACS1Base.World.WorldDimension.Y / 2),XNACS1Base.World.WorldDimension.X, XNACS1Base.World.WorldDimension.Y, "Splash0/Splash0_Mask" + suffix);
         // Every layer is created hidden and then added to drawing when its state begins.
         newPiece.RemoveFromAutoDrawSet();
         m_Pieces.Add(newPiece);
@@ -264,9 +264,7 @@ namespace CyteRix
       // Removes every layer from drawing so nothing from the splash stays on screen after it ends.
       for (int i = 0; i < NUM_PIECES; i++)
       {
-        XNACS1Rectangle piece = m_Pieces[i];
-        piece.RemoveFromAutoDrawSet();
-        piece = null;
+        m_Pieces[i].RemoveFromAutoDrawSet();
       }
       m_Pieces = null;
 

@@ -615,7 +615,7 @@ namespace CyteRix
         {
             // Draws without replacement from the 13 spots, so positions are distinct; more than 13
             // players would throw.
-            Vector3[] vec3 = new Vector3[m_NumPlayers];
+            Vector3[] spawnPoints = new Vector3[m_NumPlayers];
 
             List<Vector2> listSpawn = new List<Vector2>(SPAWN_LOCATIONS.Length);
             for (int i = 0; i < SPAWN_LOCATIONS.Length; i++)
@@ -632,9 +632,9 @@ namespace CyteRix
                 Vector2 position = new Vector2(m_Terrain.MaxWidth * src.X, m_Terrain.MaxDepth *  src.Y);
 
                 // Height lookup takes (width, depth), the same axis order as the position.
-                vec3[i] = new Vector3(position.X, m_Terrain.GetHeightAt(position.X, position.Y) + 10.0f, position.Y);
+                spawnPoints[i] = new Vector3(position.X, m_Terrain.GetHeightAt(position.X, position.Y) + 10.0f, position.Y);
             }
-            return vec3;
+            return spawnPoints;
 
         }
 
@@ -686,7 +686,7 @@ namespace CyteRix
                     }
                     // Text taken before the decrement; when it differs after it, the shown whole
                     // seconds have changed and the display is refreshed.
-                    time = Timer.ConvertToTime((int)p.RespawnTime / 40);
+                    time = Timer.ConvertToTime(p.RespawnTime / 40);
 
                     // Post-decrement: respawn happens on the frame the counter reads 0, so 200
                     // gives 201 waiting frames.
@@ -697,16 +697,15 @@ namespace CyteRix
 
                         // Draws a fresh spot set and picks one at random, so the player can land
                         // anywhere, not only their starting spot.
-                        Vector3[] temp = GetSpawnPoints();
-                        p.Respawn(temp[XNACS1Base.RandomInt(0, temp.Length)]);
+                        Vector3[] spawnPoints = GetSpawnPoints();
+                        p.Respawn(spawnPoints[XNACS1Base.RandomInt(0, spawnPoints.Length)]);
                         p.HUD.Visible = true;
                         p.Died = false;
                         p.PlayerModel.AddToAutoDrawSet();
                     }
-                    if (time.CompareTo(Timer.ConvertToTime((int)p.RespawnTime / 40)) != 0)
+                    if (time.CompareTo(Timer.ConvertToTime(p.RespawnTime / 40)) != 0)
                     {
-                        time = Timer.ConvertToTime((int)p.RespawnTime / 40);
-                        p.DisplayRespawn((int)p.RespawnTime / 40);
+                        p.DisplayRespawn(p.RespawnTime / 40);
                     }
                 }
             }

@@ -154,7 +154,7 @@ namespace CyteRix
         }
         public void Move(float amount)
         {
-            int temp = m_SelectedIndex;
+            int previousIndex = m_SelectedIndex;
             m_SelectionPosition += m_Speed * amount;
             // The upper bound becomes -1 with an empty list, and the index that follows is then
             // out of range.
@@ -163,7 +163,7 @@ namespace CyteRix
             // negative.
             m_SelectedIndex = (int)m_SelectionPosition;
             m_CurrentItem = m_ItemNames[m_SelectedIndex];
-            if (temp != m_SelectedIndex)
+            if (previousIndex != m_SelectedIndex)
             {
                 m_Change = true;
             }
