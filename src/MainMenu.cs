@@ -229,10 +229,9 @@ namespace CyteRix
                         m_PlayStartChord3 = true;
                     }
 
-                    Vector2 p = m_TitlePath.GetPointOnPath(m_Time);
                     if (m_Time < 1.0f)
                     {
-                        (m_Title).Center = m_TitlePath.GetPointOnPath(m_Time);
+                        m_Title.Center = m_TitlePath.GetPointOnPath(m_Time);
                         // Ten steps of 0.1 take the title along its path in about 10 updates.
                         m_Time += 0.1f;
                     }
@@ -240,7 +239,7 @@ namespace CyteRix
                     {
                         // The summed steps pass 1.0 just after 0.9, so the title is set at the
                         // path's end here.
-                        (m_Title).Center = m_TitlePath.GetPointOnPath(1.0f);
+                        m_Title.Center = m_TitlePath.GetPointOnPath(1.0f);
                         m_Note1.Visible = true;
                         m_Note2.Visible = true;
                         m_Note3.Visible = true;

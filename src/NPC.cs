@@ -62,9 +62,7 @@ namespace CyteRix
             m_Radius            = 5.0f;
             m_OtherPlayers      = players;
 
-            // step 1
             m_CurrentState      = STATE.NORMAL;
-            // step 2
             m_Type              = TYPE.NPC;
             m_Range             = 200;
             m_Rotate            = 0;
@@ -357,10 +355,9 @@ namespace CyteRix
         {
             for ( int p = 0; p < m_OtherPlayers.Count; p++ )
             {
-                float distance;
                 // Switches target only to someone strictly closer than the current target, and
                 // only if that one also qualifies.
-                if ( ( distance = ( m_OtherPlayers[p].Position - m_Position ).Length() ) < ( m_Target.Position - m_Position ).Length() )
+                if ( ( m_OtherPlayers[p].Position - m_Position ).Length() < ( m_Target.Position - m_Position ).Length() )
                 {
                     if ( ( m_OtherPlayers[p].Position - m_Position ).Length() < m_Range && m_OtherPlayers[p].Type != TYPE.NPC && m_OtherPlayers[p].Alive )
                     {

@@ -92,9 +92,9 @@ namespace CyteRix
             m_Model.Texture = m_ModelName + "Texture";
 			m_Model.Translation = m_Position;
 			m_Model.Scale = new Vector3(5.0f, 5.0f, 5.0f);
-			// A rotation of -1.5707964 radians about X is a quarter turn, which stands the model
+			// A rotation of -π/2 radians about X is a quarter turn, which stands the model
 			// upright; Update then spins it about Y.
-			m_Model.Rotation = new Vector3(-1.5707964f, 0.0f, 0.0f);
+			m_Model.Rotation = new Vector3(-MathHelper.PiOver2, 0.0f, 0.0f);
 
 			m_Alive = true;
 			// Life starts at 200*20 = 4000 but nothing shown counts it down.

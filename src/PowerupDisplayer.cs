@@ -48,7 +48,7 @@ namespace CyteRix
 
         public void Clear()
         {
-            for(int i = 0; i < m_PowerupIcons.Count; --i, ++i)
+            for(int i = 0; i < m_PowerupIcons.Count; )
             {
                 m_PowerupIcons[i].End();
                 m_PowerupIcons[i] = null;
